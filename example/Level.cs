@@ -1,11 +1,20 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 // The host's part: the level as its scene would load it, each script's fields wired as in the inspector.
 public static class Level
 {
 	public static int engineStarts;
+	/// <summary>
+	/// Scene 1 is the level; scene 0, the menu, is no part of this project and stays empty.
+	/// </summary>
+	public static void OnSceneLoaded(Scene scene)
+	{
+		if (scene.buildIndex == 1)
+			Build();
+	}
 	public static void Build()
 	{
 		EventSystem.current = Add<EventSystem>("EventSystem");

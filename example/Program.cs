@@ -5,9 +5,9 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-// The host: scene 1 is the level; scene 0, the menu, is no part of this project and stays empty.
+// The host: loads the level and plays it from the player's lines.
 CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-SceneManager.sceneLoaded += scene => { if (scene.buildIndex == 1) Level.Build(); };
+SceneManager.sceneLoaded += Level.OnSceneLoaded;
 SceneManager.LoadScene(1);
 Player.Run(0f);
 Console.WriteLine(Status());

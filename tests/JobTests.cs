@@ -7,7 +7,7 @@ using Xunit;
 // The stand-in's state is static: one class, so the tests run one at a time, each on a fresh level.
 public class JobTests
 {
-	static JobTests() => SceneManager.sceneLoaded += scene => { if (scene.buildIndex == 1) Level.Build(); };
+	static JobTests() => SceneManager.sceneLoaded += Level.OnSceneLoaded;
 	public JobTests()
 	{
 		(Time.timeScale, Time.time, Player.quit) = (1f, 0f, false);
