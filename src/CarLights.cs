@@ -51,7 +51,7 @@ public class CarLights : MonoBehaviour
 		}
 		brakeLightsMat.SetColor("_EmissionColor", Color.black);
 		lightMaterial.SetColor("_EmissionColor", Color.black);
-		lights.transform.localRotation = Quaternion.Euler(10f, lights.transform.localRotation.y, lights.transform.localRotation.z);
+		lights.transform.localRotation = Quaternion.Euler(10f, lights.transform.localRotation.eulerAngles.y, lights.transform.localRotation.eulerAngles.z);
 	}
 	/// <summary>
 	/// Each call flips currState. From false it sets low beam (intensity 3, range 100); from true,
@@ -82,7 +82,7 @@ public class CarLights : MonoBehaviour
 			}
 			lights.intensity = 3.5f;
 			lights.range = 200f;
-			lights.transform.localRotation = Quaternion.Euler(0f, lights.transform.localRotation.y, lights.transform.localRotation.z);
+			lights.transform.localRotation = Quaternion.Euler(0f, lights.transform.localRotation.eulerAngles.y, lights.transform.localRotation.eulerAngles.z);
 		}
 		currState = !currState;
 	}
