@@ -32,7 +32,7 @@ public class CarLights : MonoBehaviour
 		brakeLightsMat.EnableKeyword("_EMISSION");
 		backLightsMat.EnableKeyword("_EMISSION");
 		turnLightsMat.EnableKeyword("_EMISSION");
-		if ((bool)brakeLightsDubMat)
+		if (brakeLightsDubMat)
 		{
 			brakeLightsDubMat.EnableKeyword("_EMISSION");
 		}
@@ -45,7 +45,7 @@ public class CarLights : MonoBehaviour
 	{
 		isHeadlightsOn = false;
 		lights.intensity = 0f;
-		if ((bool)lightFlares)
+		if (lightFlares)
 		{
 			lightFlares.SetActive(value: false);
 		}
@@ -64,7 +64,7 @@ public class CarLights : MonoBehaviour
 			isHeadlightsOn = true;
 			brakeLightsMat.SetColor("_EmissionColor", red);
 			lightMaterial.SetColor("_EmissionColor", Color.white);
-			if ((bool)lightFlares)
+			if (lightFlares)
 			{
 				rLight.flare = lowFlare;
 				lLight.flare = lowFlare;
@@ -75,7 +75,7 @@ public class CarLights : MonoBehaviour
 		}
 		else
 		{
-			if ((bool)lightFlares)
+			if (lightFlares)
 			{
 				rLight.flare = highFlare;
 				lLight.flare = highFlare;
@@ -94,12 +94,12 @@ public class CarLights : MonoBehaviour
 	{
 		if (brake)
 		{
-			if ((bool)brakeLights)
+			if (brakeLights)
 			{
 				brakeLights.SetActive(value: true);
 			}
 			brakeLightsMat.SetColor("_EmissionColor", brakeColor);
-			if ((bool)brakeLightsDubMat)
+			if (brakeLightsDubMat)
 			{
 				brakeLightsDubMat.SetColor("_EmissionColor", brakeColor);
 				return;
@@ -107,7 +107,7 @@ public class CarLights : MonoBehaviour
 		}
 		else
 		{
-			if ((bool)brakeLights)
+			if (brakeLights)
 			{
 				brakeLights.SetActive(value: false);
 			}
@@ -119,7 +119,7 @@ public class CarLights : MonoBehaviour
 			{
 				brakeLightsMat.SetColor("_EmissionColor", Color.black);
 			}
-			if ((bool)brakeLightsDubMat)
+			if (brakeLightsDubMat)
 			{
 				brakeLightsDubMat.SetColor("_EmissionColor", Color.black);
 			}
@@ -137,7 +137,7 @@ public class CarLights : MonoBehaviour
 			return;
 		}
 		StopAllCoroutines();
-		if ((bool)turnLights)
+		if (turnLights)
 		{
 			turnLights.SetActive(value: false);
 		}
@@ -155,7 +155,7 @@ public class CarLights : MonoBehaviour
 			if (flash)
 			{
 				turnLightsMat.SetColor("_EmissionColor", orange);
-				if ((bool)turnLights)
+				if (turnLights)
 				{
 					turnLights.SetActive(value: true);
 				}
@@ -163,7 +163,7 @@ public class CarLights : MonoBehaviour
 			else
 			{
 				turnLightsMat.SetColor("_EmissionColor", Color.black);
-				if ((bool)turnLights)
+				if (turnLights)
 				{
 					turnLights.SetActive(value: false);
 				}

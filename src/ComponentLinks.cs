@@ -13,7 +13,7 @@ public class ComponentLinks : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		if ((bool)shadow)
+		if (shadow)
 		{
 			shadow.SetActive(value: true);
 		}

@@ -46,7 +46,7 @@ public class DayNightCycle : MonoBehaviour
 	private System.Collections.IEnumerator setNight()
 	{
 		// Ambient changes by about 1 per second, so 1.75 down to 0.2 takes about 1.55 s.
-		while ((double)RenderSettings.ambientIntensity > 0.2)
+		while (RenderSettings.ambientIntensity > 0.2)
 		{
 			RenderSettings.ambientIntensity -= Time.deltaTime;
 			yield return null;
@@ -60,7 +60,7 @@ public class DayNightCycle : MonoBehaviour
 	}
 	private System.Collections.IEnumerator setDay()
 	{
-		while ((double)RenderSettings.ambientIntensity < 1.75)
+		while (RenderSettings.ambientIntensity < 1.75)
 		{
 			RenderSettings.ambientIntensity += Time.deltaTime;
 			yield return null;
