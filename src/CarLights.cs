@@ -47,7 +47,7 @@ public class CarLights : MonoBehaviour
 		lights.intensity = 0f;
 		if (lightFlares)
 		{
-			lightFlares.SetActive(value: false);
+			lightFlares.SetActive(false);
 		}
 		brakeLightsMat.SetColor("_EmissionColor", Color.black);
 		lightMaterial.SetColor("_EmissionColor", Color.black);
@@ -68,7 +68,7 @@ public class CarLights : MonoBehaviour
 			{
 				rLight.flare = lowFlare;
 				lLight.flare = lowFlare;
-				lightFlares.SetActive(value: true);
+				lightFlares.SetActive(true);
 			}
 			lights.intensity = 3f;
 			lights.range = 100f;
@@ -96,7 +96,7 @@ public class CarLights : MonoBehaviour
 		{
 			if (brakeLights)
 			{
-				brakeLights.SetActive(value: true);
+				brakeLights.SetActive(true);
 			}
 			brakeLightsMat.SetColor("_EmissionColor", brakeColor);
 			if (brakeLightsDubMat)
@@ -109,7 +109,7 @@ public class CarLights : MonoBehaviour
 		{
 			if (brakeLights)
 			{
-				brakeLights.SetActive(value: false);
+				brakeLights.SetActive(false);
 			}
 			if (isHeadlightsOn)
 			{
@@ -139,7 +139,7 @@ public class CarLights : MonoBehaviour
 		StopAllCoroutines();
 		if (turnLights)
 		{
-			turnLights.SetActive(value: false);
+			turnLights.SetActive(false);
 		}
 		turnLightsMat.SetColor("_EmissionColor", Color.black);
 	}
@@ -157,7 +157,7 @@ public class CarLights : MonoBehaviour
 				turnLightsMat.SetColor("_EmissionColor", orange);
 				if (turnLights)
 				{
-					turnLights.SetActive(value: true);
+					turnLights.SetActive(true);
 				}
 			}
 			else
@@ -165,7 +165,7 @@ public class CarLights : MonoBehaviour
 				turnLightsMat.SetColor("_EmissionColor", Color.black);
 				if (turnLights)
 				{
-					turnLights.SetActive(value: false);
+					turnLights.SetActive(false);
 				}
 			}
 			yield return new WaitForSeconds(0.5f);

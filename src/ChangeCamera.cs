@@ -27,7 +27,7 @@ public class ChangeCamera : MonoBehaviour
 	/// </summary>
 	public void changeCamera()
 	{
-		parents[currCam].parent.gameObject.SetActive(value: false);
+		parents[currCam].parent.gameObject.SetActive(false);
 		if (currCam == 2)
 		{
 			currCam = 0;
@@ -41,7 +41,7 @@ public class ChangeCamera : MonoBehaviour
 		cam.localPosition = new Vector3(0f, 0f, camDist[currCam]);
 		cam.localRotation = Quaternion.identity;
 		cam.parent.parent.rotation = car.rotation;
-		parents[currCam].parent.gameObject.SetActive(value: true);
+		parents[currCam].parent.gameObject.SetActive(true);
 		icon.color = colors[currCam];
 	}
 }

@@ -15,7 +15,7 @@ public class ComponentLinks : MonoBehaviour
 	{
 		if (shadow)
 		{
-			shadow.SetActive(value: true);
+			shadow.SetActive(true);
 		}
 	}
 }

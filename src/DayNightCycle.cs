@@ -25,7 +25,7 @@ public class DayNightCycle : MonoBehaviour
 		isRunning = true;
 		if (!isNight)
 		{
-			dayRefl.SetActive(value: false);
+			dayRefl.SetActive(false);
 			RenderSettings.fogColor = new Color(0.1f, 0.1f, 0.1f);
 			StartCoroutine(setNight());
 			// The icon shows the mode the next click switches to.
@@ -33,7 +33,7 @@ public class DayNightCycle : MonoBehaviour
 		}
 		else
 		{
-			nightRefl.SetActive(value: false);
+			nightRefl.SetActive(false);
 			RenderSettings.fogColor = new Color(0.3f, 0.435f, 0.53f);
 			StartCoroutine(setDay());
 			dayNightImg.sprite = nightImg;
@@ -51,8 +51,8 @@ public class DayNightCycle : MonoBehaviour
 			RenderSettings.ambientIntensity -= Time.deltaTime;
 			yield return null;
 		}
-		dayRefl.SetActive(value: false);
-		nightRefl.SetActive(value: true);
+		dayRefl.SetActive(false);
+		nightRefl.SetActive(true);
 		RenderSettings.skybox = nightSkybox;
 		mainCamera.localRotation = Quaternion.identity;
 		isRunning = false;
@@ -65,8 +65,8 @@ public class DayNightCycle : MonoBehaviour
 			RenderSettings.ambientIntensity += Time.deltaTime;
 			yield return null;
 		}
-		nightRefl.SetActive(value: false);
-		dayRefl.SetActive(value: true);
+		nightRefl.SetActive(false);
+		dayRefl.SetActive(true);
 		mainCamera.localRotation = Quaternion.identity;
 		isRunning = false;
 		yield return null;

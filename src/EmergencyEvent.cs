@@ -22,7 +22,7 @@ public class EmergencyEvent : MonoBehaviour
 		}
 		StopAllCoroutines();
 		triangle.color = Color.white;
-		turnLights.SetActive(value: false);
+		turnLights.SetActive(false);
 		turnLightsMat.SetColor("_EmissionColor", Color.black);
 	}
 	/// <summary>
@@ -36,13 +36,13 @@ public class EmergencyEvent : MonoBehaviour
 			if (flash)
 			{
 				turnLightsMat.SetColor("_EmissionColor", orange);
-				turnLights.SetActive(value: true);
+				turnLights.SetActive(true);
 				triangle.color = Color.red;
 			}
 			else
 			{
 				turnLightsMat.SetColor("_EmissionColor", Color.black);
-				turnLights.SetActive(value: false);
+				turnLights.SetActive(false);
 				triangle.color = Color.white;
 			}
 			yield return new WaitForSeconds(0.5f);

@@ -26,7 +26,7 @@ public class Events : MonoBehaviour
 		// On Android, the back button reports as Escape.
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
-			pause.EnablePause(val: true);
+			pause.EnablePause(true);
 		}
 	}
 	public void restartGame()
@@ -34,7 +34,7 @@ public class Events : MonoBehaviour
 		// timeScale persists across scene loads. Restoring it stops the reloaded scene starting
 		// frozen.
 		Time.timeScale = 1f;
-		pause.EnablePause(val: false);
+		pause.EnablePause(false);
 		GetComponent<GameEngine>().ResetData();
 		SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
 	}
