@@ -19,7 +19,7 @@ public class FreeLookCamera : MonoBehaviour
 			// Throws if no object carries the FreeCamPivot tag.
 			target = GameObject.FindGameObjectWithTag("FreeCamPivot").transform;
 		}
-		Vector3 eulerAngles = base.transform.eulerAngles;
+		Vector3 eulerAngles = transform.eulerAngles;
 		x = eulerAngles.y;
 		y = eulerAngles.x;
 		GetComponent<Rigidbody>().freezeRotation = true;
@@ -28,16 +28,16 @@ public class FreeLookCamera : MonoBehaviour
 	{
 		// One finger rotates only when no UI element is selected. With two fingers, the second
 		// drives the view. The steering wheel blocks both.
-		if ((UnityEngine.Input.touchCount == 1 && UnityEngine.Input.GetTouch(0).phase == TouchPhase.Moved && eventSystem.currentSelectedGameObject == null && !steeringwheel) || (UnityEngine.Input.touchCount == 2 && UnityEngine.Input.GetTouch(1).phase == TouchPhase.Moved && !steeringwheel))
+		if ((Input.touchCount == 1 && Input.GetTouch(0).phase == TouchPhase.Moved && eventSystem.currentSelectedGameObject == null && !steeringwheel) || (Input.touchCount == 2 && Input.GetTouch(1).phase == TouchPhase.Moved && !steeringwheel))
 		{
-			touch = UnityEngine.Input.GetTouch(UnityEngine.Input.touchCount - 1);
+			touch = Input.GetTouch(Input.touchCount - 1);
 			// Touch pixels are added straight to degrees. Pitch is then clamped, -20 to 80 by
 			// default.
 			x += touch.deltaPosition.x;
 			y -= touch.deltaPosition.y;
 		}
 		y = Mathf.Clamp(y, yMinLimit, yMaxLimit);
-		base.transform.position = target.position;
-		base.transform.rotation = Quaternion.Euler(y, x, 0f);
+		transform.position = target.position;
+		transform.rotation = Quaternion.Euler(y, x, 0f);
 	}
 }

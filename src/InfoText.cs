@@ -12,6 +12,6 @@ public class InfoText : MonoBehaviour
 	/// </summary>
 	private void LateUpdate()
 	{
-		base.transform.rotation = cam.transform.rotation;
+		transform.rotation = cam.transform.rotation;
 	}
 }
