@@ -41,12 +41,12 @@ public class Events : MonoBehaviour
 	public void Menu()
 	{
 		Time.timeScale = 1f;
-		GameEngine component = GetComponent<GameEngine>();
+		GameEngine gameEngine = GetComponent<GameEngine>();
 		// Without a GameEngine on this object, Menu does nothing. Build index 0 is loaded as the
 		// menu.
-		if (component != null)
+		if (gameEngine != null)
 		{
-			component.OnApplicationQuit();
+			gameEngine.OnApplicationQuit();
 			SceneManager.LoadScene(0);
 		}
 	}
