@@ -9,7 +9,7 @@ public class Pause : MonoBehaviour
 	public void EnablePause(bool val)
 	{
 		pauseMenu.SetActive(val);
-		Time.timeScale = (val ? 0f : 1f);
+		Time.timeScale = val ? 0f : 1f;
 		AudioListener.pause = val;
 	}
 }
